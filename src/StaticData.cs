@@ -1,6 +1,3 @@
-using Audience;
-using Model;
-using My2DGame;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,20 +1,26 @@
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
-
-public delegate void EmptyHandler();
 
 public class UnityAdsScript : MonoBehaviour
 {
-    /// <summary>
-    /// Neither event is raised anywhere in this class.
-    /// </summary>
     public event EmptyHandler onVideoShow, onVideoSkiped;
 
     public void ShowRewardedAd()
     {
+        Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleShowResult });
+    }
+
+    private void HandleShowResult(ShowResult result)
+    {
+        if (result == ShowResult.Finished)
+            onVideoShow?.Invoke();
+        else
+            onVideoSkiped?.Invoke();
     }
 
     public void ShowAd()
     {
+        Advertisement.Show("video");
     }
 }
