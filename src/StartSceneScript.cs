@@ -139,7 +139,8 @@ public class StartSceneScript : MonoBehaviour
         }
 
         // Clearing the flag makes the next slider change handler skip saving and set the flag back
-        // to true, so loading saved values is not written back.
+        // to true, so loading saved values is not written back. An unchanged value runs no handler,
+        // so the flag is set back at the end.
         mustChangeSliders = false;
         mousesOnScreenSlider.value = StaticData.MouseOnScreenCount;
         mousesOnScreenText.text = ((int)mousesOnScreenSlider.value).ToString();
@@ -150,6 +151,7 @@ public class StartSceneScript : MonoBehaviour
 
         mustChangeSliders = false;
         mousesSizeSlider.value = StaticData.MouseSize;
+        mustChangeSliders = true;
     }
 
     public void ChooseBack(int backIndex)

@@ -310,7 +310,11 @@ namespace UnityEngine.UI
             get => current;
             set
             {
-                current = Math.Clamp(value, minValue, maxValue);
+                float clamped = Math.Clamp(value, minValue, maxValue);
+                if (clamped == current)
+                    return;
+
+                current = clamped;
                 onValueChanged.Invoke();
             }
         }

@@ -88,6 +88,7 @@ public class JobTests
     {
         Program.LoadScene(0);
         StartSceneScript start = Program.start;
+        start.ChooseBack(0);
         start.mouseCountSlider.value = 3.7f;
         start.mousesOnScreenSlider.value = 7.9f;
         start.mousesSizeSlider.value = 0.45f;
