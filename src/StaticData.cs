@@ -81,8 +81,6 @@ public static class StaticData
 
     private static void LoadAudio()
     {
-        string dirName = "Sound/";
-
         Audio = new Dictionary<string, AudioClip>();
     }
     public static void Save()
